@@ -739,14 +739,16 @@ public class BaseSurgeryController : UIController
     }
 
 
-    private void OnEnable()
+    protected override void OnEnable()
     {
+        base.OnEnable();
         Messenger.AddListener("event_unlock_levels", UnlockLevels);
         Messenger.AddListener("event_unlock_full", UnlockFull);
     }
 
-    private void OnDisable()
+    protected override void OnDisable()
     {
+        base.OnDisable();
         Messenger.RemoveListener("event_unlock_levels", UnlockLevels);
         Messenger.RemoveListener("event_unlock_full", UnlockFull);
     }

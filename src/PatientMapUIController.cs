@@ -303,14 +303,16 @@ public class PatientMapUIController : UIController
 	/// <summary>
 	/// Listeners pair with OnDisable so unlock messages never reach a disabled map.
 	/// </summary>
-	void OnEnable()
+	protected override void OnEnable()
 	{
+		base.OnEnable();
 		Messenger.AddListener("event_unlock_levels", UnLockLevels);
 		Messenger.AddListener("event_unlock_full", UnLockFull);
 	}
 	
-	void OnDisable()
+	protected override void OnDisable()
 	{
+		base.OnDisable();
 		Messenger.RemoveListener("event_unlock_levels", UnLockLevels);
 		Messenger.RemoveListener("event_unlock_full", UnLockFull);
 	}
