@@ -17,10 +17,10 @@ public static partial class Scenes
         Host.RegisterScene(Home, 1, BuildHome);
         Host.RegisterScene(Map, 2, BuildMap);
         Host.RegisterScene(PatientMap, 3, BuildPatientMap);
+        Action[] surgeries = { BuildSurgery1, BuildSurgery2, BuildSurgery3, BuildSurgery4, BuildSurgery5 };
         for (int i = 0; i < GameData.SurgeryScenes.Length; i++)
         {
-            int level = i + 1;
-            Host.RegisterScene(GameData.SurgeryScenes[i], 4 + i, () => BuildSurgery(level));
+            Host.RegisterScene(GameData.SurgeryScenes[i], 4 + i, surgeries[i]);
         }
     }
 

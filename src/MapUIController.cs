@@ -435,6 +435,7 @@ public class MapUIController : UIController
             yield return null;
         }
         DialogText.raycastTarget = true;
+        isPlaying = true;
         AudioManager.Instance.PlaySoundEffect(soundPath, 1f, 0f, true);
         mCurrentAnim.animator.Play(animName);
         DialogText.text = string.Empty;

@@ -14,10 +14,12 @@ public class RateUS : BasePopUp
     }
 
     /// <summary>
-    /// The game's store page. AppConfigs holds no rate URL; the package is the Google Play one its
-    /// product ids are built on.
+    /// The game's store page: its package is the one its product ids are built on.
     /// </summary>
-    public const string Rate_Url = "https://play.google.com/store/apps/details?id=com.ellanix.heart.doctor.game";
+    public static string Rate_Url
+    {
+        get { return "market://details?id=" + AppConfigs.Iapid_Full.Substring(0, AppConfigs.Iapid_Full.LastIndexOf('.')); }
+    }
 
     public Button rateButton;
     public Button laterButton;

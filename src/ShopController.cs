@@ -40,20 +40,12 @@ public class ShopController : BasePopUp
     }
 
     /// <summary>
-    /// Buys a product. A product bought before answers RepeatBuy_tips, an unpaid one opens
-    /// nothing; a paid one sends its unlock message. onDone gets whether it was paid now and the
-    /// tip to show.
+    /// Buys a product. An unpaid one opens nothing; a paid one sends its unlock message, and one
+    /// bought before answers RepeatBuy_tips. onDone gets whether it was paid and the tip to show.
     /// </summary>
     public static void BuyProduct(string productId, Action<bool, string> onDone)
     {
-        if (PluginManager.Instance.IsPurchased(productId))
-        {
-            if (onDone != null)
-            {
-                onDone(false, AppConfigs.RepeatBuy_tips);
-            }
-            return;
-        }
+        bool boughtBefore = PluginManager.Instance.IsPurchased(productId);
         PluginManager.Instance.Purchase(productId, paid =>
         {
             if (paid)
@@ -62,7 +54,7 @@ public class ShopController : BasePopUp
             }
             if (onDone != null)
             {
-                onDone(paid, paid ? Purchased_tips : Failed_tips);
+                onDone(paid, boughtBefore ? AppConfigs.RepeatBuy_tips : paid ? Purchased_tips : Failed_tips);
             }
         });
     }

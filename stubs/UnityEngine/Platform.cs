@@ -91,6 +91,12 @@ namespace UnityEngine
             Console.WriteLine(Text(message));
         }
 
+        /// <summary>As in Unity, an exception thrown by a script is printed and the frame goes on.</summary>
+        public static void LogException(Exception e)
+        {
+            Console.WriteLine("[exception] " + e);
+        }
+
         public static void LogError(object message)
         {
             Console.WriteLine(Text(message));

@@ -104,8 +104,8 @@ namespace UnityEngine
             }
             catch (TargetInvocationException e)
             {
-                ExceptionDispatchInfo.Capture(e.InnerException ?? e).Throw();
-                throw;
+                Debug.LogException(e.InnerException ?? e);
+                return null;
             }
         }
 
@@ -505,10 +505,11 @@ namespace UnityEngine
                 {
                     moved = top.MoveNext();
                 }
-                catch
+                catch (Exception e)
                 {
                     Finish(c);
-                    throw;
+                    Debug.LogException(e);
+                    return;
                 }
                 if (c.m_done)
                 {
@@ -812,7 +813,14 @@ namespace UnityEngine
                     Behaviour b = h as Behaviour;
                     if ((object)b == null || b.isActiveAndEnabled)
                     {
-                        call(h, ev);
+                        try
+                        {
+                            call(h, ev);
+                        }
+                        catch (Exception e)
+                        {
+                            Debug.LogException(e);
+                        }
                     }
                 }
             }

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public static partial class Scenes
+{
+    static void BuildSurgery2()
+    {
+        MainCamera();
+    }
+}
