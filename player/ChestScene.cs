@@ -13,9 +13,10 @@ public static partial class Scenes
     static void ChestParts(OpenCloseChestSurgeryController c)
     {
         Transform root = c.GORoot.transform;
+        c.EpinephrineClickTool.ToolIcon.colliders = new Collider2D[] { c.EpinephrineCollider2D, Zone("TMPEPI", root) }; // TEMP
         c.RipSpreaderCollider2D = ChestZone("ChestZone", root, 0, 1.33f, 2, 2);
-        c.AnestheticTool = ChestTool<CollisionEnterTool>(c, "AnestheticTool", c.RipSpreaderCollider2D);
-        c.RipSpreaderTool = ChestTool<CollisionEnterTool>(c, "RipSpreaderTool", c.RipSpreaderCollider2D);
+        c.AnestheticTool = Tool<CollisionEnterTool>("AnestheticTool", c, c.RipSpreaderCollider2D);
+        c.RipSpreaderTool = Tool<CollisionEnterTool>("RipSpreaderTool", c, c.RipSpreaderCollider2D);
         c.AnestheticClickTool = ChestZone("AnestheticSyringe", root, 0.5f, 1.33f, 1, 1).gameObject.AddComponent<SpriteTouch>();
         c.AnestheticClickTool.gameObject.SetActive(false);
         c.RipSpreaderClickTool = ChestZone("RipSpreader", root, 0, 1.33f, 1, 1).gameObject.AddComponent<RipSpreaderTool>();
@@ -25,14 +26,14 @@ public static partial class Scenes
         OpenCloseWoundScript w = c.WoundSet = Add<OpenCloseWoundScript>("WoundSet", root, 0, 1.33f);
         w.MarkPenTool = ChestLine(w.transform, "MarkPen");
         w.MarkPenToolSet = ChestZone("MarkLine", w.transform, 0, 0, 0.3f, 1.84f).transform;
-        w.ScalpelTool = ChestTool<CollisionEnterTool>(c, "ScalpelTool", w.MarkPenToolSet.GetComponent<Collider2D>());
+        w.ScalpelTool = Tool<CollisionEnterTool>("ScalpelTool", c, w.MarkPenToolSet.GetComponent<Collider2D>());
         w.ScalpelDrawTool = ChestLine(w.transform, "Scalpel");
         w.ScalpelToolSet = w.ScalpelDrawTool.transform.parent;
         BoxCollider2D wound = ChestZone("Wound", w.transform, 0, 0, 0.4f, 1.84f);
         w.WoundSprite = wound.GetComponent<SpriteRenderer>();
         w.StitcheTool = ChestAnimTool(c, "StitcheTool", wound);
         w.AntiphlogistineTool = ChestAnimTool(c, "AntiphlogistineTool", wound);
-        w.BandageTool = ChestTool<CollisionEnterTool>(c, "BandageTool", wound);
+        w.BandageTool = Tool<CollisionEnterTool>("BandageTool", c, wound);
         TapeTool tape = w.BandageSpriteSet = Add<TapeTool>("Bandage", w.transform, 0, 0.9f);
         tape.Top = Add<SpriteRenderer>("BandageTop", tape.transform, 0, 0.9f);
         tape.Bottom = Add<SpriteRenderer>("BandageBottom", tape.transform, 0, 0.9f);
@@ -44,10 +45,10 @@ public static partial class Scenes
         chest.BreakGapRoot = ChestZone("BreakGap", chest.transform, 0, 0, 0.6f, 1.8f).transform;
         chest.RemovePart = ChestZone("ChestBone", chest.transform, 0, 0, 0.6f, 1.8f).transform;
         chest.ChestCollider2D = ChestZone("ChestGap", chest.transform, 0, 0, 0.6f, 1.8f);
-        chest.CutterTool = ChestTool<CollisionEnterTool>(c, "CutterTool", chest.BreakGapRoot.GetComponent<Collider2D>());
-        chest.TweezerTool1 = ChestTool<CollisionEnterTool>(c, "TweezerTool1", chest.RemovePart.GetComponent<Collider2D>());
-        chest.TweezerTool2 = ChestTool<CollisionEnterTool>(c, "TweezerTool2");
-        chest.FixatorTool = ChestTool<CollisionEnterTool>(c, "FixatorTool");
+        chest.CutterTool = Tool<CollisionEnterTool>("CutterTool", c, chest.BreakGapRoot.GetComponent<Collider2D>());
+        chest.TweezerTool1 = Tool<CollisionEnterTool>("TweezerTool1", c, chest.RemovePart.GetComponent<Collider2D>());
+        chest.TweezerTool2 = Tool<CollisionEnterTool>("TweezerTool2", c);
+        chest.FixatorTool = Tool<CollisionEnterTool>("FixatorTool", c);
         chest.gameObject.SetActive(false);
     }
 
@@ -62,14 +63,6 @@ public static partial class Scenes
         return box;
     }
 
-    static T ChestTool<T>(UIController c, string name, params Collider2D[] zones) where T : BaseTool
-    {
-        GameObject go = Go(name, c.toolsPlate.transform, 0, 0, typeof(RectTransform), typeof(Image));
-        T tool = go.AddComponent<T>();
-        tool.colliders = zones;
-        return tool;
-    }
-
     /// <summary>
     /// A drawing tool at the top of its line on a 0.01-scaled canvas, with its painter canvas at the line's end.
     /// </summary>
@@ -77,16 +70,16 @@ public static partial class Scenes
     {
         Transform canvas = Go(name + "Canvas", parent).transform;
         canvas.localScale = Vector3.one * 0.01f;
-        DrawLineTool tool = Go(name, canvas, 0, 92, typeof(RectTransform), typeof(Image)).AddComponent<DrawLineTool>();
+        DrawLineTool tool = Go(name, canvas, 0, 92, typeof(Image)).AddComponent<DrawLineTool>();
         PaintCompleteChecker paint = Add<PaintCompleteChecker>(name + "Paint", canvas, 0, -92);
         paint.checkData.checkPoints.AddRange(new[] { new Vector2(0, 92), new Vector2(0, 0), new Vector2(0, -92) });
         tool.painterCanvas = paint;
         return tool;
     }
 
-    static AnimationTool ChestAnimTool(UIController c, string name, Collider2D zone)
+    static AnimationTool ChestAnimTool(BaseSurgeryController c, string name, Collider2D zone)
     {
-        AnimationTool tool = ChestTool<AnimationTool>(c, name, zone);
+        AnimationTool tool = Tool<AnimationTool>(name, c, zone);
         SkeletonAnimation anim = Add<SkeletonAnimation>(name + "Anim", zone.transform.parent);
         anim.gameObject.SetActive(false);
         tool.animationTrans = tool.animFixPosition = anim.transform;

@@ -55,7 +55,7 @@ public static partial class Scenes
 
     public static Camera MainCamera()
     {
-        Camera camera = Add<Camera>("Main Camera", null, 0, 0);
+        Camera camera = Add<Camera>("MainCamera");
         camera.transform.localPosition = new Vector3(0, 0, -10);
         return camera;
     }
