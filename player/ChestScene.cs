@@ -13,8 +13,7 @@ public static partial class Scenes
     static void ChestParts(OpenCloseChestSurgeryController c)
     {
         Transform root = c.GORoot.transform;
-        c.EpinephrineClickTool.ToolIcon.colliders = new Collider2D[] { c.EpinephrineCollider2D, Zone("TMPEPI", root) }; // TEMP
-        c.RipSpreaderCollider2D = ChestZone("ChestZone", root, 0, 1.33f, 2, 2);
+        c.RipSpreaderCollider2D = Zone("ChestZone", root, 0, 1.33f);
         c.AnestheticTool = Tool<CollisionEnterTool>("AnestheticTool", c, c.RipSpreaderCollider2D);
         c.RipSpreaderTool = Tool<CollisionEnterTool>("RipSpreaderTool", c, c.RipSpreaderCollider2D);
         c.AnestheticClickTool = ChestZone("AnestheticSyringe", root, 0.5f, 1.33f, 1, 1).gameObject.AddComponent<SpriteTouch>();
@@ -44,7 +43,7 @@ public static partial class Scenes
         OpenCloseChestScript chest = c.CloseChestPart = Add<OpenCloseChestScript>("ChestPart", root, 0, 1.33f);
         chest.BreakGapRoot = ChestZone("BreakGap", chest.transform, 0, 0, 0.6f, 1.8f).transform;
         chest.RemovePart = ChestZone("ChestBone", chest.transform, 0, 0, 0.6f, 1.8f).transform;
-        chest.ChestCollider2D = ChestZone("ChestGap", chest.transform, 0, 0, 0.6f, 1.8f);
+        chest.ChestCollider2D = Zone("ChestGap", chest.transform, 0, 0, 1);
         chest.CutterTool = Tool<CollisionEnterTool>("CutterTool", c, chest.BreakGapRoot.GetComponent<Collider2D>());
         chest.TweezerTool1 = Tool<CollisionEnterTool>("TweezerTool1", c, chest.RemovePart.GetComponent<Collider2D>());
         chest.TweezerTool2 = Tool<CollisionEnterTool>("TweezerTool2", c);

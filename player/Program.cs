@@ -61,7 +61,7 @@ public static class Program
                         throw new ArgumentException("drag NAME onto NAME [hold SECONDS]");
                     }
                     GameObject tool = Named(words, 1);
-                    GameObject onto = Named(words, 3);
+                    GameObject onto = Host.Find<Collider2D>(words[3]) ?? Named(words, 3);
                     float hold = words.Length > 5 && words[4] == "hold" ? Seconds(words, 5) : 0;
                     Collider2D zone = onto.GetComponent<Collider2D>();
                     Host.Drag(tool, zone != null ? zone.bounds.center : onto.transform.position, hold);

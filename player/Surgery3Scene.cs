@@ -19,7 +19,7 @@ public static partial class Scenes
         Collider2D[] stitches = new Collider2D[3];
         for (int i = 0; i < stitches.Length; i++)
         {
-            stitches[i] = ChestZone("Stitch" + (i + 1), cyst.transform, 0, 0.3f * (i - 1), 0.2f, 0.2f);
+            stitches[i] = ChestZone("Stitch" + (i + 1), cyst.transform, 0, 0.5f * (i - 1), 0.4f, 0.4f);
         }
         c.StitcheTool = Tool<CollisionEnterTool>("SutureTool", c, stitches);
 

@@ -69,7 +69,8 @@ public static partial class Scenes
         EpinephrineTool epi = c.EpinephrineClickTool = Add<EpinephrineTool>("Epinephrine", ui);
         epi.RedCover = Add<Image>("RedCover", epi.transform);
         epi.WarnIcon = Add<Image>("WarnIcon", epi.transform, 0, 200);
-        epi.ToolIcon = Tool<CollisionEnterTool>("EpinephrineTool", c, c.EpinephrineCollider2D);
+        epi.ToolIcon = Tool<CollisionEnterTool>("EpinephrineTool", c, c.EpinephrineCollider2D, Zone("EpinephrineOpenCollider2D", root, 0, 1.33f));
+        epi.ToolIcon.colliders[1].gameObject.SetActive(false);
         epi.ToolIcon.transform.SetParent(Go("EpinephrineIcon", ui, -560, -250).transform, false);
         epi.IconCover = Add<Image>("IconCover", epi.ToolIcon.transform);
         epi.ToolSet = Go("EpinephrineToolSet", root, 0, 0, typeof(SpriteTouch), typeof(BoxCollider2D)).AddComponent<SpriteRenderer>();

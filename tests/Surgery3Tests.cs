@@ -4,36 +4,38 @@ using Xunit;
 
 public class Surgery3Tests
 {
+    static string Sprite(string name)
+    {
+        return Play.Find(name).GetComponent<SpriteRenderer>().sprite.name;
+    }
+
     [Fact]
-    public void Explore3()
+    public void PaidCystRemovalPlaysFromItsStartToTheSavedProgress()
     {
         var output = Play.Start();
         GameData.Instance.CurrentPlayingLevel = 3;
         PluginManager.Instance.MarkPaid(AppConfigs.Iapid_Levels);
         SceneManager.LoadScene(GameData.SurgeryScenes[2]);
         Host.Frame();
-        try
+        SurgeryTests.PlayNormalCheck();
+        Surgery2Tests.PlayOpenChest();
+        Play.Do("drag CystScalpelTool onto Cyst", "wait 1.5");
+        Assert.Equal("cut1", Sprite("CystWound"));
+        Play.Do("wait 1", "drag InjectorTool onto Cyst", "wait 0.6", "tap InjectorSet", "wait 2");
+        Assert.Null(Play.Find("InjectorSet"));
+        Assert.Equal("cyst2", Sprite("Cyst"));
+        Assert.Equal("cut2", Sprite("CystWound"));
+        Play.Do("wait 1");
+        foreach (string stitch in new[] { "Stitch1", "Stitch1", "Stitch2", "Stitch3" })
         {
-            foreach (string cmd in new[] { "wait 2.5",
-            "drag RespiratorTool onto RespiratorCollider2D hold 2", "wait 1.5",
-            "drag EchometerTool onto EchometerCollider2D hold 2", "wait 1.5", "drag ThermometerTool onto ThermometerCollider2D hold 2", "wait 3",
-            "drag BloodPressureTool onto BloodPressureCollider2D", "tap BloodPressureClickTool", "wait 1.1", "tap BloodPressureClickTool", "wait 1.1", "tap BloodPressureClickTool", "wait 1.1", "tap BloodPressureClickTool", "wait 1.1", "tap BloodPressureClickTool", "wait 3",
-            "drag BloodAnalyzerTool onto BloodAnalyzerCollider2D", "wait 6.2", "wait 2", "show AnestheticTool",
-            "wait 1", "drag AnestheticTool onto ChestZone", "tap AnestheticSyringe", "wait 3",
-            "drag MarkPen onto MarkPenPaint", "wait 1", "drag ScalpelTool onto MarkLine", "drag Scalpel onto ScalpelPaint",
-            "wait 1", "drag RipSpreaderTool onto ChestZone", "tap RipSpreader", "wait 1.5", "tap RipSpreader", "wait 3",
-            "drag CutterTool onto BreakGap", "wait 1", "drag TweezerTool1 onto ChestBone", "wait 1", "show Cyst", "show CystScalpelTool",
-            "drag CystScalpelTool onto Cyst", "wait 1.5", "show CystWound", "show InjectorTool", "drag InjectorTool onto Cyst", "show InjectorSet", "wait 0.6", "tap InjectorSet", "wait 2", "show Cyst", "show CystWound", "show SutureTool",
-            "drag SutureTool onto Stitch1", "show CystWound", "wait 1", "drag SutureTool onto Stitch1", "show CystWound", "wait 1", "drag SutureTool onto Stitch2", "show CystWound", "wait 1", "drag SutureTool onto Stitch3", "show CystWound", "wait 1", "show TweezerTool2",
-            "drag TweezerTool2 onto ChestGap", "wait 1", "drag FixatorTool onto ChestGap", "wait 2",
-            "tap RipSpreader", "wait 1.5", "tap RipSpreader", "wait 2", "drag StitcheTool onto Wound hold 1.5", "wait 1",
-            "drag AntiphlogistineTool onto Wound hold 1.5", "wait 1", "drag BandageTool onto Wound", "drag BandageRoll onto Wound", "wait 5" })
-            {
-                output.WriteLine("> " + cmd);
-                Play.Do(cmd);
-            }
-            output.WriteLine("finished " + GameData.Instance.GetIsCurrentPatientCurrentHardModeLevelFinished(3));
+            Play.Do("drag SutureTool onto " + stitch, "wait 1");
+            Assert.Equal("suture" + stitch.Substring(6), Sprite("CystWound"));
         }
-        finally { System.IO.File.WriteAllText("/tmp/s3.txt", output.ToString()); }
+        Assert.Equal(3, output.ToString().Split("[sound] UI/needle").Length - 1);
+        Surgery2Tests.PlayCloseChest();
+        Assert.Null(Play.Find("ChestPart"));
+        Play.Do("wait 5");
+        Assert.Equal(Scenes.PatientMap, SceneManager.GetActiveScene().name);
+        Assert.True(GameData.Instance.GetIsCurrentPatientLevelFinished(3, false));
     }
 }

@@ -728,19 +728,30 @@ namespace UnityEngine
         /// <summary>An active object by path ('/' as GameObject.Find) or else the most recently created active object of that name.</summary>
         public static GameObject Find(string nameOrPath)
         {
+            return Find<Component>(nameOrPath);
+        }
+
+        /// <summary>As Find, preferring the most recent object of that name that has a T (a drop zone's collider).</summary>
+        public static GameObject Find<T>(string nameOrPath) where T : Component
+        {
             if (nameOrPath.IndexOf('/') >= 0)
             {
                 return GameObject.Find(nameOrPath);
             }
+            GameObject found = null;
             List<GameObject> all = Lifecycle.s_live;
             for (int i = all.Count - 1; i >= 0; i--)
             {
                 if (all[i].name == nameOrPath && all[i].activeInHierarchy)
                 {
-                    return all[i];
+                    if ((object)all[i].GetComponent<T>() != null)
+                    {
+                        return all[i];
+                    }
+                    found = found ?? all[i];
                 }
             }
-            return null;
+            return found;
         }
 
         public static Vector3 WorldToScreen(Vector3 world)
