@@ -42,10 +42,10 @@ public static partial class Scenes
         c.TweezerTool1 = Tool<CollisionEnterTool>("HeartTweezerTool", c);
         Transform tray = Go("BadHeartTray", c.GORoot.transform, -1.56f, -0.54f).transform;
         tray.localScale = Vector3.one * 0.001f;
-        GameObject box = Go("BadHeartBox", tray, 0, 0, typeof(RectTransform), typeof(Image));
-        c.BadHeartBox = box.AddComponent<BoxCollider2D>();
-        ((BoxCollider2D)c.BadHeartBox).size = new Vector2(1000, 1000);
-        box.SetActive(false);
+        BoxCollider2D box = Go("BadHeartBox", tray, 0, 0, typeof(Image)).AddComponent<BoxCollider2D>();
+        box.size = new Vector2(1000, 1000);
+        box.gameObject.SetActive(false);
+        c.BadHeartBox = box;
 
         c.DeviceScreen = Add<SpriteRenderer>("DeviceScreen", c.GORoot.transform, -5, 2);
         c.DeviceScreen.gameObject.SetActive(false);

@@ -137,7 +137,13 @@ public class UGUIDrag : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDrag
         {
             OnEndDragAction(this, eventData);
         }
-        SetRaycast(true);
+        // An image hidden during the drag (a used tool) takes touches again only when its owner
+        // turns them back on.
+        Graphic graphic = GetComponent<Graphic>();
+        if (graphic == null || graphic.enabled)
+        {
+            SetRaycast(true);
+        }
         if (releaseAutoBack && enabled && gameObject.activeInHierarchy)
         {
             BackPosition();

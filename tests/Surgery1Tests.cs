@@ -31,7 +31,8 @@ public class Surgery1Tests
         Assert.True(data.GetIsCurrentPatientLevelFinished(1, false));
         Assert.Equal(2, data.GetLevelAvailable(0, false));
         Assert.NotNull(Play.Find("TopCanvas/2levefinish(Clone)"));
-        Play.Do("wait 1");
+        Play.Do("wait 2");
         Assert.Equal("BKM1001_PatientMapPage", SceneManager.GetActiveScene().name);
+        Assert.Equal("n_level2", Play.Find("level2").GetComponent<Image>().sprite.name);
     }
 }

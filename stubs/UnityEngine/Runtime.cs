@@ -767,7 +767,7 @@ namespace UnityEngine
                 return false;
             }
             UI.Graphic g = go.GetComponent<UI.Graphic>();
-            if ((object)g != null && !g.raycastTarget)
+            if ((object)g != null && (!g.raycastTarget || !g.enabled))
             {
                 return false;
             }
