@@ -10,6 +10,8 @@ using Xunit;
 
 public static class Play
 {
+    static StringWriter s_output;
+
     /// <summary>
     /// A fresh start of the app (no saved prefs); with a scene name, that scene is then loaded as the game would.
     /// Returns what the game prints from then on.
@@ -17,7 +19,7 @@ public static class Play
     public static StringWriter Start(string scene = null)
     {
         Host.Reset();
-        StringWriter output = new StringWriter();
+        StringWriter output = s_output = new StringWriter();
         Console.SetOut(output);
         Program.Start();
         if (scene != null)
@@ -28,11 +30,17 @@ public static class Play
         return output;
     }
 
+    /// <summary>
+    /// Runs player commands; each must be understood, hit what it names and raise no script exception.
+    /// </summary>
     public static void Do(params string[] commands)
     {
         foreach (string command in commands)
         {
+            int start = s_output.GetStringBuilder().Length;
             Assert.True(Program.Execute(command));
+            string printed = s_output.ToString().Substring(start);
+            Assert.DoesNotMatch("error: |not hit: |\\[exception\\]", command + " -> " + printed);
         }
     }
 
