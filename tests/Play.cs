@@ -31,6 +31,24 @@ public static class Play
     }
 
     /// <summary>
+    /// A fresh start, then surgery level (2 to 5) loaded after the test's own call has marked the levels pack paid;
+    /// setUp runs before the scene loads.
+    /// </summary>
+    public static StringWriter StartPaidLevel(int level, Action setUp = null)
+    {
+        StringWriter output = Start();
+        PluginManager.Instance.MarkPaid(AppConfigs.Iapid_Levels);
+        GameData.Instance.CurrentPlayingLevel = level;
+        if (setUp != null)
+        {
+            setUp();
+        }
+        SceneManager.LoadScene(GameData.SurgeryScenes[level - 1]);
+        Host.Frame();
+        return output;
+    }
+
+    /// <summary>
     /// Runs player commands; each must be understood, hit what it names and raise no script exception.
     /// </summary>
     public static void Do(params string[] commands)

@@ -29,11 +29,7 @@ public class Surgery2Tests
     [Fact]
     public void PaidAortaReplacementPlaysFromItsStartToTheSavedProgress()
     {
-        var output = Play.Start();
-        GameData.Instance.CurrentPlayingLevel = 2;
-        PluginManager.Instance.MarkPaid(AppConfigs.Iapid_Levels);
-        SceneManager.LoadScene(GameData.SurgeryScenes[1]);
-        Host.Frame();
+        var output = Play.StartPaidLevel(2);
         SurgeryTests.PlayNormalCheck();
         PlayOpenChest();
         Assert.NotNull(Play.Find("ChestPart"));

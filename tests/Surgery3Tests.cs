@@ -12,11 +12,7 @@ public class Surgery3Tests
     [Fact]
     public void PaidCystRemovalPlaysFromItsStartToTheSavedProgress()
     {
-        var output = Play.Start();
-        GameData.Instance.CurrentPlayingLevel = 3;
-        PluginManager.Instance.MarkPaid(AppConfigs.Iapid_Levels);
-        SceneManager.LoadScene(GameData.SurgeryScenes[2]);
-        Host.Frame();
+        var output = Play.StartPaidLevel(3);
         SurgeryTests.PlayNormalCheck();
         Surgery2Tests.PlayOpenChest();
         Play.Do("drag CystScalpelTool onto Cyst", "wait 1.5");

@@ -8,11 +8,7 @@ public class Surgery4Tests
     [Fact]
     public void PaidVeinBlockagePlaysFromItsStartToTheSavedProgress()
     {
-        var output = Play.Start();
-        GameData.Instance.CurrentPlayingLevel = 4;
-        PluginManager.Instance.MarkPaid(AppConfigs.Iapid_Levels);
-        SceneManager.LoadScene(GameData.SurgeryScenes[3]);
-        Host.Frame();
+        var output = Play.StartPaidLevel(4);
         SurgeryTests.PlayNormalCheck();
         Surgery2Tests.PlayOpenChest();
         Assert.Equal(Play.Find("VeinsDoor").transform.position, Play.Find("FingerTips(Clone)").transform.position);

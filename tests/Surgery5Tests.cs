@@ -25,12 +25,7 @@ public class Surgery5Tests
     /// </summary>
     static System.IO.StringWriter OpenChest(System.Action setUp)
     {
-        var output = Play.Start();
-        PluginManager.Instance.MarkPaid(AppConfigs.Iapid_Levels);
-        GameData.Instance.CurrentPlayingLevel = 5;
-        setUp();
-        SceneManager.LoadScene(GameData.SurgeryScenes[4]);
-        Host.Frame();
+        var output = Play.StartPaidLevel(5, setUp);
         SurgeryTests.PlayNormalCheck();
         Play.Do("wait 1", "drag EpinephrineTool onto EpinephrineCollider2D", "tap EpinephrineToolSet");
         Surgery2Tests.PlayOpenChest();
