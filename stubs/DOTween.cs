@@ -521,18 +521,6 @@ namespace DG.Tweening
             }
             return n;
         }
-
-        public static int KillAll(bool complete = false)
-        {
-            int n = 0;
-            foreach (Tween t in TweenRunner.Live())
-            {
-                if (t.killed || t.completed) continue;
-                t.DoKill(complete);
-                n++;
-            }
-            return n;
-        }
     }
 
     /// <summary>Settings and control, in the generic form that returns the receiver's own type.</summary>

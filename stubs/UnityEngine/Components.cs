@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): Camera, 2D colliders without physics, renderers, Animator, AudioSource and the assets Sprite, Texture2D, Material, AudioClip; not the real engine.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -8,7 +7,6 @@ namespace UnityEngine
     public sealed class Camera : Behaviour
     {
         public float orthographicSize = 5f;
-        public bool orthographic = true;
         /// <summary>The first active and enabled camera.</summary>
         public static Camera main
         {
@@ -116,26 +114,13 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        private readonly Dictionary<string, Vector2> m_offsets = new Dictionary<string, Vector2>();
-
         public Material()
         {
             name = "Default-Material";
         }
 
-        public Vector2 mainTextureOffset
-        {
-            get
-            {
-                Vector2 v;
-                return m_offsets.TryGetValue("_MainTex", out v) ? v : Vector2.zero;
-            }
-            set { SetTextureOffset("_MainTex", value); }
-        }
-
         public void SetTextureOffset(string propertyName, Vector2 offset)
         {
-            m_offsets[propertyName] = offset;
         }
     }
 
@@ -194,22 +179,10 @@ namespace UnityEngine
     {
         private Texture2D m_texture;
         private Rect m_rect;
-        private Vector2 m_pivot;
-        private float m_pixelsPerUnit = 100f;
         internal bool m_packed;
 
         private Sprite()
         {
-        }
-
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
-        {
-            return Create(texture, rect, pivot, 100f, 0, SpriteMeshType.Tight);
-        }
-
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
-        {
-            return Create(texture, rect, pivot, pixelsPerUnit, 0, SpriteMeshType.Tight);
         }
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit, uint extrude, SpriteMeshType meshType)
@@ -217,8 +190,6 @@ namespace UnityEngine
             Sprite s = new Sprite();
             s.m_texture = texture;
             s.m_rect = rect;
-            s.m_pivot = new Vector2(pivot.x * rect.width, pivot.y * rect.height);
-            s.m_pixelsPerUnit = pixelsPerUnit;
             s.name = (object)texture != null ? texture.name : "";
             return s;
         }
@@ -238,34 +209,14 @@ namespace UnityEngine
             get { return m_rect; }
         }
 
-        /// <summary>In pixels, as Unity gives it.</summary>
-        public Vector2 pivot
-        {
-            get { return m_pivot; }
-        }
-
         public bool packed
         {
             get { return m_packed; }
-        }
-
-        public Bounds bounds
-        {
-            get
-            {
-                Vector3 size = new Vector3(m_rect.width / m_pixelsPerUnit, m_rect.height / m_pixelsPerUnit, 0f);
-                Vector3 center = new Vector3((m_rect.width / 2f - m_pivot.x) / m_pixelsPerUnit, (m_rect.height / 2f - m_pivot.y) / m_pixelsPerUnit, 0f);
-                return new Bounds(center, size);
-            }
         }
     }
 
     public sealed class AudioClip : Object
     {
-        public float length
-        {
-            get { return 0f; }
-        }
     }
 
     /// <summary>Records the state it is asked to play; Play(name) is kept in `playing`.</summary>
@@ -307,25 +258,7 @@ namespace UnityEngine
             m_playFrame = Time.frameCount;
         }
 
-        public void PlayOneShot(AudioClip oneShot)
-        {
-            PlayOneShot(oneShot, 1f);
-        }
-
-        public void PlayOneShot(AudioClip oneShot, float volumeScale)
-        {
-            if (!Object.IsNull(oneShot))
-            {
-                Console.WriteLine("[sound] " + oneShot.name);
-            }
-        }
-
         public void Stop()
-        {
-            m_playing = false;
-        }
-
-        public void Pause()
         {
             m_playing = false;
         }

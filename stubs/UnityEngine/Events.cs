@@ -5,8 +5,6 @@ using System.Collections.Generic;
 namespace UnityEngine.Events
 {
     public delegate void UnityAction();
-    public delegate void UnityAction<T0>(T0 arg0);
-    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
 
     [Serializable]
     public abstract class UnityEventBase
@@ -26,15 +24,6 @@ namespace UnityEngine.Events
             }
         }
 
-        internal void Remove(Delegate d)
-        {
-            int i = m_listeners.IndexOf(d);
-            if (i >= 0)
-            {
-                m_listeners.RemoveAt(i);
-            }
-        }
-
         internal Delegate[] Snapshot()
         {
             return m_listeners.ToArray();
@@ -49,60 +38,11 @@ namespace UnityEngine.Events
             Add(call);
         }
 
-        public void RemoveListener(UnityAction call)
-        {
-            Remove(call);
-        }
-
         public void Invoke()
         {
             foreach (Delegate d in Snapshot())
             {
                 ((UnityAction)d)();
-            }
-        }
-    }
-
-    [Serializable]
-    public class UnityEvent<T0> : UnityEventBase
-    {
-        public void AddListener(UnityAction<T0> call)
-        {
-            Add(call);
-        }
-
-        public void RemoveListener(UnityAction<T0> call)
-        {
-            Remove(call);
-        }
-
-        public void Invoke(T0 arg0)
-        {
-            foreach (Delegate d in Snapshot())
-            {
-                ((UnityAction<T0>)d)(arg0);
-            }
-        }
-    }
-
-    [Serializable]
-    public class UnityEvent<T0, T1> : UnityEventBase
-    {
-        public void AddListener(UnityAction<T0, T1> call)
-        {
-            Add(call);
-        }
-
-        public void RemoveListener(UnityAction<T0, T1> call)
-        {
-            Remove(call);
-        }
-
-        public void Invoke(T0 arg0, T1 arg1)
-        {
-            foreach (Delegate d in Snapshot())
-            {
-                ((UnityAction<T0, T1>)d)(arg0, arg1);
             }
         }
     }

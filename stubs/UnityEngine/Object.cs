@@ -64,30 +64,15 @@ namespace UnityEngine
             return (T)Cloner.Instantiate(original, null);
         }
 
-        public static T Instantiate<T>(T original, Transform parent) where T : Object
-        {
-            return (T)Cloner.Instantiate(original, parent);
-        }
-
         public static Object Instantiate(Object original)
         {
             return Cloner.Instantiate(original, null);
-        }
-
-        public static Object Instantiate(Object original, Transform parent)
-        {
-            return Cloner.Instantiate(original, parent);
         }
 
         /// <summary>Destroyed at the end of the frame (OnDisable, then OnDestroy).</summary>
         public static void Destroy(Object obj)
         {
             Lifecycle.QueueDestroy(obj, 0f);
-        }
-
-        public static void Destroy(Object obj, float t)
-        {
-            Lifecycle.QueueDestroy(obj, t);
         }
 
         public static void DestroyImmediate(Object obj)
@@ -170,11 +155,6 @@ namespace UnityEngine
         public Transform transform
         {
             get { return m_transform; }
-        }
-
-        public GameObject gameObject
-        {
-            get { return this; }
         }
 
         public bool activeSelf
@@ -317,11 +297,6 @@ namespace UnityEngine
             return all.Length > 0 ? all[0] : default(T);
         }
 
-        public T[] GetComponentsInChildren<T>()
-        {
-            return GetComponentsInChildren<T>(false);
-        }
-
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             List<T> list = new List<T>();
@@ -390,29 +365,9 @@ namespace UnityEngine
             return m_gameObject.GetComponent<T>();
         }
 
-        public Component GetComponent(Type type)
-        {
-            return m_gameObject.GetComponent(type);
-        }
-
-        public T GetComponentInChildren<T>()
-        {
-            return m_gameObject.GetComponentInChildren<T>(false);
-        }
-
-        public T GetComponentInChildren<T>(bool includeInactive)
-        {
-            return m_gameObject.GetComponentInChildren<T>(includeInactive);
-        }
-
         public T[] GetComponentsInChildren<T>()
         {
             return m_gameObject.GetComponentsInChildren<T>(false);
-        }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive)
-        {
-            return m_gameObject.GetComponentsInChildren<T>(includeInactive);
         }
     }
 
@@ -463,16 +418,6 @@ namespace UnityEngine
             return Coroutines.Start(this, routine);
         }
 
-        public void StopCoroutine(Coroutine routine)
-        {
-            Coroutines.Stop(this, routine, null);
-        }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            Coroutines.Stop(this, null, routine);
-        }
-
         public void StopAllCoroutines()
         {
             Coroutines.StopAll(this);
@@ -481,26 +426,6 @@ namespace UnityEngine
         public void Invoke(string methodName, float time)
         {
             Invokes.Add(this, methodName, time);
-        }
-
-        public void CancelInvoke()
-        {
-            Invokes.Cancel(this, null);
-        }
-
-        public void CancelInvoke(string methodName)
-        {
-            Invokes.Cancel(this, methodName);
-        }
-
-        public bool IsInvoking()
-        {
-            return Invokes.IsInvoking(this, null);
-        }
-
-        public bool IsInvoking(string methodName)
-        {
-            return Invokes.IsInvoking(this, methodName);
         }
 
         public static void print(object message)

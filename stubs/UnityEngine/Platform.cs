@@ -30,11 +30,6 @@ namespace UnityEngine
         {
             Console.WriteLine("[url] " + url);
         }
-
-        /// <summary>Ignored, as in the editor.</summary>
-        public static void Quit()
-        {
-        }
     }
 
     public static class Screen
@@ -76,17 +71,7 @@ namespace UnityEngine
             Console.WriteLine(Text(message));
         }
 
-        public static void Log(object message, Object context)
-        {
-            Console.WriteLine(Text(message));
-        }
-
         public static void LogWarning(object message)
-        {
-            Console.WriteLine(Text(message));
-        }
-
-        public static void LogWarning(object message, Object context)
         {
             Console.WriteLine(Text(message));
         }
@@ -98,11 +83,6 @@ namespace UnityEngine
         }
 
         public static void LogError(object message)
-        {
-            Console.WriteLine(Text(message));
-        }
-
-        public static void LogError(object message, Object context)
         {
             Console.WriteLine(Text(message));
         }
@@ -122,11 +102,6 @@ namespace UnityEngine
 
         public void Call(string methodName, params object[] args)
         {
-        }
-
-        public T Call<T>(string methodName, params object[] args)
-        {
-            return default(T);
         }
 
         public void Dispose()
@@ -160,29 +135,5 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class SerializeField : Attribute
     {
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class RangeAttribute : Attribute
-    {
-        public readonly float min;
-        public readonly float max;
-
-        public RangeAttribute(float min, float max)
-        {
-            this.min = min;
-            this.max = max;
-        }
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public class TooltipAttribute : Attribute
-    {
-        public readonly string tooltip;
-
-        public TooltipAttribute(string tooltip)
-        {
-            this.tooltip = tooltip;
-        }
     }
 }

@@ -108,53 +108,6 @@ namespace UnityEngine
             Values[key] = value;
         }
 
-        public static float GetFloat(string key)
-        {
-            return GetFloat(key, 0f);
-        }
-
-        public static float GetFloat(string key, float defaultValue)
-        {
-            object v;
-            return Values.TryGetValue(key, out v) && v is float ? (float)v : defaultValue;
-        }
-
-        public static void SetFloat(string key, float value)
-        {
-            Values[key] = value;
-        }
-
-        public static string GetString(string key)
-        {
-            return GetString(key, "");
-        }
-
-        public static string GetString(string key, string defaultValue)
-        {
-            object v;
-            return Values.TryGetValue(key, out v) && v is string ? (string)v : defaultValue;
-        }
-
-        public static void SetString(string key, string value)
-        {
-            Values[key] = value ?? "";
-        }
-
-        public static bool HasKey(string key)
-        {
-            return Values.ContainsKey(key);
-        }
-
-        public static void DeleteKey(string key)
-        {
-            Values.Remove(key);
-        }
-
-        public static void DeleteAll()
-        {
-            Values.Clear();
-        }
-
         /// <summary>Writes the file named by PLAYERPREFS (sorted by key), when it is set.</summary>
         public static void Save()
         {

@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 
@@ -363,7 +362,6 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour m_owner;
-        internal IEnumerator m_routine;
         internal readonly Stack<IEnumerator> m_stack = new Stack<IEnumerator>();
         internal object m_wait;
         internal double m_waitUntil;
@@ -393,22 +391,10 @@ namespace UnityEngine
             }
             Coroutine co = new Coroutine();
             co.m_owner = owner;
-            co.m_routine = routine;
             co.m_stack.Push(routine);
             s_running.Add(co);
             Step(co, false);
             return co;
-        }
-
-        internal static void Stop(MonoBehaviour owner, Coroutine co, IEnumerator routine)
-        {
-            foreach (Coroutine c in s_running.ToArray())
-            {
-                if (ReferenceEquals(c.m_owner, owner) && (ReferenceEquals(c, co) || (routine != null && ReferenceEquals(c.m_routine, routine))))
-                {
-                    Finish(c);
-                }
-            }
         }
 
         internal static void StopAll(MonoBehaviour owner)
@@ -577,11 +563,6 @@ namespace UnityEngine
             s_entries.RemoveAll(e => ReferenceEquals(e.owner, owner) && (method == null || e.method == method));
         }
 
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return s_entries.Exists(e => ReferenceEquals(e.owner, owner) && (method == null || e.method == method));
-        }
-
         internal static void Clear()
         {
             s_entries.Clear();
@@ -619,8 +600,6 @@ namespace UnityEngine
         private static float s_timeScale = 1f;
 
         public static float deltaTime { get { return Host.FrameTime * s_timeScale; } }
-        public static float unscaledDeltaTime { get { return Host.FrameTime; } }
-        public static float time { get { return (float)s_time; } }
         public static int frameCount { get { return s_frameCount; } }
 
         public static float timeScale

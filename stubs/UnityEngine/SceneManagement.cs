@@ -24,16 +24,6 @@ namespace UnityEngine.SceneManagement
         {
             get { return m_buildIndex; }
         }
-
-        public bool isLoaded
-        {
-            get { return m_name != null; }
-        }
-
-        public bool IsValid()
-        {
-            return m_name != null;
-        }
     }
 
     public enum LoadSceneMode
@@ -73,11 +63,6 @@ namespace UnityEngine.SceneManagement
             s_active = new Scene(null, -1);
         }
 
-        public static int sceneCountInBuildSettings
-        {
-            get { return s_scenes.Count; }
-        }
-
         public static Scene GetActiveScene()
         {
             return s_active;
@@ -103,16 +88,6 @@ namespace UnityEngine.SceneManagement
         public static void LoadScene(int sceneBuildIndex)
         {
             Request(Lookup(null, sceneBuildIndex));
-        }
-
-        public static AsyncOperation LoadSceneAsync(string sceneName)
-        {
-            return Request(Lookup(sceneName, -1));
-        }
-
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex)
-        {
-            return Request(Lookup(null, sceneBuildIndex));
         }
 
         private static AsyncOperation Request(Entry e)

@@ -108,34 +108,6 @@ namespace UnityEngine
             return b == 0f ? 0f : a / b;
         }
 
-        /// <summary>A child by name, or a descendant by a relative path "a/b"; inactive ones too.</summary>
-        public Transform Find(string n)
-        {
-            Transform t = this;
-            foreach (string part in n.Split('/'))
-            {
-                if (part.Length == 0)
-                {
-                    continue;
-                }
-                Transform found = null;
-                foreach (Transform c in t.m_children)
-                {
-                    if (c.name == part)
-                    {
-                        found = c;
-                        break;
-                    }
-                }
-                if ((object)found == null)
-                {
-                    return null;
-                }
-                t = found;
-            }
-            return t;
-        }
-
         public Vector3 localPosition
         {
             get { return m_localPosition; }

@@ -1,19 +1,13 @@
-// Stand-in for the Unity engine's UI (UnityEngine.UI, with Canvas and CanvasGroup of UnityEngine): graphics that keep their state, and a Button that invokes onClick when clicked; not the real engine.
+// Stand-in for the Unity engine's UI (UnityEngine.UI, with CanvasGroup of UnityEngine): graphics that keep their state, and a Button that invokes onClick when clicked; not the real engine.
 using System;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
 namespace UnityEngine
 {
-    public sealed class Canvas : Behaviour
-    {
-    }
-
     /// <summary>A group whose blocksRaycasts false makes its objects not hit by taps.</summary>
     public sealed class CanvasGroup : Behaviour
     {
-        public float alpha = 1f;
-        public bool interactable = true;
         public bool blocksRaycasts = true;
     }
 }
