@@ -23,20 +23,18 @@ public class PresentView : BasePopUp
 
     private void OnClickNext()
     {
-        if (m_answered)
-        {
-            return;
-        }
-        m_answered = true;
-        AudioManager.Instance.PlaySoundEffect("UI/button");
-        Close();
-        if (uiController != null)
-        {
-            uiController.backToMap(true);
-        }
+        Answer(() => uiController.backToMap(true));
     }
 
     private void OnClickReplay()
+    {
+        Answer(() => uiController.replay());
+    }
+
+    /// <summary>
+    /// The first answer closes the pop-up and then goes on as chosen; later taps do nothing.
+    /// </summary>
+    private void Answer(System.Action goOn)
     {
         if (m_answered)
         {
@@ -47,7 +45,7 @@ public class PresentView : BasePopUp
         Close();
         if (uiController != null)
         {
-            uiController.replay();
+            goOn();
         }
     }
 }
