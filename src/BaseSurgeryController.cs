@@ -592,6 +592,7 @@ public class BaseSurgeryController : UIController
         }
         
         DialogText.raycastTarget = true;
+        isPlaying = true;
         AudioManager.Instance.PlaySoundEffect(soundPath);
         PatientAnim.animator.Play(animName);
         DialogText.text = string.Empty;

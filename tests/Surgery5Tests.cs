@@ -94,8 +94,9 @@ public class Surgery5Tests
         Surgery2Tests.PlayCloseChest();
         Play.Do("wait 3");
         Assert.Contains("animation=wake", Show("uncle(Clone)"));
-        Play.Do("wait 9.5");
+        Play.Do("wait 4", "tap DialogText", "wait 7");
         Assert.Equal(SoundConfig.uncleSoundTexts[5], Dialog());
+        Assert.NotEqual(Scenes.Map, SceneManager.GetActiveScene().name);
         Assert.True(GameData.Instance.IsAllHardLevelFinished);
         Play.Do("tap DialogText", "wait 1");
         Assert.Equal(Scenes.Map, SceneManager.GetActiveScene().name);
