@@ -96,7 +96,7 @@ public class Surgery5Tests
         Assert.Contains("animation=wake", Show("uncle(Clone)"));
         Play.Do("wait 4", "tap DialogText", "wait 7");
         Assert.Equal(SoundConfig.uncleSoundTexts[5], Dialog());
-        Assert.NotEqual(Scenes.Map, SceneManager.GetActiveScene().name);
+        Assert.Equal(GameData.SurgeryScenes[4], SceneManager.GetActiveScene().name);
         Assert.True(GameData.Instance.IsAllHardLevelFinished);
         Play.Do("tap DialogText", "wait 1");
         Assert.Equal(Scenes.Map, SceneManager.GetActiveScene().name);
