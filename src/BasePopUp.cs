@@ -132,7 +132,7 @@ public class BasePopUp : MonoBehaviour
                         {
                             loadedSprite[asset.path + "/" + allsprites[i].name] = allsprites[i];
                         }
-                        loadedTexture2D[asset.path] = allsprites[0].texture;
+                        loadedTexture2D[asset.path] = allsprites.Length > 0 ? allsprites[0].texture : null;
                     }
                     break;
             }
@@ -355,7 +355,10 @@ public class BasePopUp : MonoBehaviour
             {
                 Texture2D tex = www.textureNonReadable;
                 tex.wrapMode = TextureWrapMode.Clamp;
-                sr.texture = tex;
+                if (sr)
+                {
+                    sr.texture = tex;
+                }
                 tex.name = url;
                 if (callBack != null)
                 {
