@@ -4,9 +4,9 @@ public class BlockLayer : MonoBehaviour {
 
 	private static BlockLayer m_instance;
 
-	void Start()
+	void Awake()
 	{
-		// Only the most recently started layer is tracked, so after two Show calls Remove destroys
+		// Only the most recently shown layer is tracked, so after two Show calls Remove destroys
 		// just one of them.
 		m_instance = this;
 	}
@@ -29,7 +29,10 @@ public class BlockLayer : MonoBehaviour {
 	}
 	public void Dispose()
 	{
-		Destroy (m_instance.gameObject);
-		m_instance = null;
+		Destroy (gameObject);
+		if (m_instance == this)
+		{
+			m_instance = null;
+		}
 	}
 }

@@ -59,6 +59,7 @@ public class StepCollect : MonoBehaviour {
             if (m_stepIndex >= steps.Length)
             {
                 // Past the end, the current step stays visible and m_active is unchanged.
+                m_stepIndex = steps.Length;
                 return;
             }
         }
@@ -66,7 +67,7 @@ public class StepCollect : MonoBehaviour {
         // The new step is activated before the old one is hidden, so one step is always visible.
         step.SetActive(true);
 
-        if (m_active)
+        if (m_active && m_active != step)
         {
             m_active.SetActive(false);
         }
@@ -90,12 +91,13 @@ public class StepCollect : MonoBehaviour {
             if (m_stepIndex < 0)
             {
                 // The index stays at -1 here, so IsOver returns true.
+                m_stepIndex = -1;
                 return;
             }
         }
         GameObject step = steps[m_stepIndex];
         step.SetActive(true);
-        if (m_active)
+        if (m_active && m_active != step)
         {
             m_active.SetActive(false);
         }

@@ -188,7 +188,7 @@ public class UIEffect : Effect
         }
         else
         {
-            effectTarget.DOMove(m_targetPos, tweenTime).SetDelay(delay).OnComplete(delegate ()
+            effectTarget.DOMove(m_targetPos, tweenTime).SetEase(easeShow).SetDelay(delay).OnComplete(delegate ()
             {
                 showEnd();
             });

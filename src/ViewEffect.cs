@@ -42,9 +42,8 @@ public class ViewEffect : UIEffect
         {
             mask.DOFade(0.5f, 0.25f);
         }
-        // This tweens localPosition toward targetPos, which was computed in world space by the
-        // base class.
-        effectTarget.DOLocalMove(targetPos, tweenTime).SetEase(Ease.OutBack).SetDelay(delay).OnStart(delegate ()
+        // targetPos was computed in world space by the base class, so the move is in world space.
+        effectTarget.DOMove(targetPos, tweenTime).SetEase(Ease.OutBack).SetDelay(delay).OnStart(delegate ()
         {
             showStart();
         }).OnComplete(delegate ()

@@ -3,7 +3,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rules the jobs rest on: messages, muting, preloading and the locks.
+/// The rules the jobs rest on: messages, muting, preloading, the locks, the block layer, step collectors and the
+/// pop-up views' drop.
 /// </summary>
 public class RuleTests
 {
@@ -75,5 +76,65 @@ public class RuleTests
 
         PluginManager.Instance.MarkPaid(AppConfigs.Iapid_Full);
         Assert.False(locks.IsPatientLocked(3));
+    }
+
+    [Fact]
+    public void BlockLayerRemoveTakesTheLayerItWasCalledFor()
+    {
+        Play.Start();
+        BlockLayer.Show();
+        BlockLayer.Remove();
+        Play.Do("wait 0.1");
+        Assert.Null(Play.Find("BlockLayer(Clone)"));
+
+        BlockLayer.Show();
+        Play.Do("wait 0.1");
+        Play.Find("BlockLayer(Clone)").name = "first";
+        BlockLayer.Remove(0.5f);
+        BlockLayer.Show();
+        Play.Do("wait 1");
+        Assert.Null(Play.Find("first"));
+        Assert.NotNull(Play.Find("BlockLayer(Clone)"));
+    }
+
+    [Fact]
+    public void StepCollectKeepsAStepShownAtBothEnds()
+    {
+        Play.Start();
+        StepCollect single = new GameObject("single").AddComponent<StepCollect>();
+        single.steps = new[] { new GameObject("only") };
+        single.isRecycle = true;
+        StepCollect line = new GameObject("line").AddComponent<StepCollect>();
+        line.steps = new[] { new GameObject("one"), new GameObject("two") };
+        line.steps[1].SetActive(false);
+        Play.Do("wait 0.1");
+
+        single.NextStep();
+        Assert.True(single.steps[0].activeSelf);
+        single.PrevStep();
+        Assert.True(single.steps[0].activeSelf);
+
+        line.NextStep();
+        line.NextStep();
+        line.NextStep();
+        line.PrevStep();
+        Assert.Same(line.steps[1], line.active);
+        Assert.True(line.steps[1].activeSelf);
+    }
+
+    [Fact]
+    public void ViewDropsToItsRestingSpotUnderAMovedScaledParent()
+    {
+        Play.Start();
+        Transform parent = new GameObject("parent").transform;
+        parent.position = new Vector3(2, 1, 0);
+        parent.localScale = Vector3.one * 0.5f;
+        GameObject panel = new GameObject("panel");
+        panel.transform.SetParent(parent);
+        panel.transform.localPosition = new Vector3(1, 1, 0);
+        panel.AddComponent<ViewEffect>();
+        panel.AddComponent<SoundView>();
+        Play.Do("wait 1.5");
+        Assert.Equal(new Vector3(2.5f, 1.5f, 0), panel.transform.position);
     }
 }
