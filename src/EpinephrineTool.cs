@@ -74,6 +74,7 @@ public class EpinephrineTool : CacheBehaviour
         // Calling this again while warning does nothing, so the sound is not repeated.
         if (!isWarning)
         {
+            isWarning = true;
             StartCoroutine(Warn());
             var isFemale = GameData.Instance.CurrentPatientIndex % 2 == 0;
             // Voice line 10 is used for even (female) patient indices and 9 for odd ones.
@@ -88,6 +89,9 @@ public class EpinephrineTool : CacheBehaviour
     {
         WarnIcon.DOFade(1, 0.25f);
         yield return RedCover.DOFade(1, 0.25f).WaitForCompletion();
+        // StopWarning during the first fade ends the warning here.
+        if (!isWarning)
+            yield break;
         // Pulses the red cover forever between full and half alpha; only StopWarning kills it.
         RedCover.DOFade(0.5f, 0.5f).SetEase(Ease.InOutSine).SetLoops(-1);
         // The shake and the finger hint appear only while the icon accepts raycasts.
@@ -102,10 +106,6 @@ public class EpinephrineTool : CacheBehaviour
                 m_finger.showScale(ToolIcon.transform.position, Vector3.one, Vector3.one * 0.7f, 0.3f);
             }
         }
-
-        // Set only after the first fade ends. StopWarning called sooner returns early and leaves
-        // the fade running.
-        isWarning = true;
     }
 
     void OnEpinephrineToolEnterZone(CollisionEnterTool tool, Collider2D col)
