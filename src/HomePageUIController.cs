@@ -40,6 +40,12 @@ public class HomePageUIController : MonoBehaviour
         PluginManager.Instance.OnAdsRemoveHandler -= OnAdsRemove;
     }
 
+    void OnDestroy()
+    {
+        // The scrolling texture loops are targeted at this page and end with it.
+        DOTween.Kill(this);
+    }
+
     /// <summary>
     /// Interstitials on the home page freeze scaled time; OnAdsRemove restores it to 1, and any
     /// other ad type leaves it unchanged.
@@ -75,14 +81,14 @@ public class HomePageUIController : MonoBehaviour
         DOTween.To(() => this.mGroundOffsetY, t => {
             this.mGroundOffsetY = t;
             Ground.material.SetTextureOffset("_MainTex", new Vector2(0.0f, this.mGroundOffsetY));
-        }, 1.0f, 1.0f).SetLoops(-1).SetEase(Ease.Linear);
+        }, 1.0f, 1.0f).SetLoops(-1).SetEase(Ease.Linear).SetTarget(this);
 
         DOTween.To(() => this.mWallOffset, t => {
             this.mWallOffset = t;
             // The wall offset is negated so it scrolls the opposite way from increasing x, one
             // full cycle every 0.47s.
             Wall.material.SetTextureOffset("_MainTex", new Vector2(-mWallOffset, 0.0f));
-        }, 1.0f, 0.47f).SetLoops(-1).SetEase(Ease.Linear);
+        }, 1.0f, 0.47f).SetLoops(-1).SetEase(Ease.Linear).SetTarget(this);
 
         PreLoadResourcesManager.Instance.StartPreLoad(() =>
         {

@@ -34,7 +34,7 @@ public class UIButton : MonoBehaviour
     private void OnButotnShow()
     {
         transform.DOKill();
-        Sequence sequence = DOTween.Sequence();
+        Sequence sequence = DOTween.Sequence().SetTarget(transform);
         sequence.Append(transform.DOScale(m_localScale * toScale1, 0.5f));
         sequence.Append(transform.DOScale(m_localScale, 0.2f));
         // The delay applies to the whole sequence: grow to toScale1 over 0.5s, settle back over
@@ -53,10 +53,10 @@ public class UIButton : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        // The scene scale is stored before zeroing so the pop animates back to it; Start
-        // broadcasts show to every enabled button.
+        // The scene scale is stored before zeroing so the pop animates back to it; Start shows
+        // only this button.
         m_localScale = transform.localScale;
         transform.localScale = Vector3.zero;
-        ShowUIButton();
+        OnButotnShow();
     }
 }

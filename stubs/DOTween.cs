@@ -526,6 +526,12 @@ namespace DG.Tweening
     /// <summary>Settings and control, in the generic form that returns the receiver's own type.</summary>
     public static class TweenSettingsExtensions
     {
+        public static T SetTarget<T>(this T t, object target) where T : Tween
+        {
+            t.target = target;
+            return t;
+        }
+
         public static T SetEase<T>(this T t, Ease ease) where T : Tween
         {
             t.ease = ease == Ease.Unset ? Ease.OutQuad : ease;

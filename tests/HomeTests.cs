@@ -16,6 +16,8 @@ public class HomeTests
         Assert.False(shade.activeSelf);
         Assert.Contains("[sound] BKM1001/Audios/VO/Heart Surgery - ER Doctor", output.ToString());
         Assert.Equal(Vector3.one, Play.Find("btn_play").transform.localScale);
+        Assert.Equal(Vector3.one, Play.Find("btn_shop").transform.localScale);
+        Assert.Equal(4, System.Text.RegularExpressions.Regex.Matches(output.ToString(), @"\[sound\] UI/heart").Count);
     }
 
     [Fact]
