@@ -43,9 +43,8 @@ public class BloodPressureTool : CacheBehaviour
         ClickPart.GetComponent<SpriteRenderer>().sprite = SpriteManager.GetSprite("blood_pressure_meter_3");
         yield return new WaitForSeconds(1);
         ClickPart.GetComponent<SpriteRenderer>().sprite = SpriteManager.GetSprite("blood_pressure_meter_2");
-        // The readout starts on the fifth tap. At the default ClickCount of 5 this gives exactly
-        // 112/80; any other ClickCount gives random values.
-        if (mTapCount >= 5)
+        // The readout starts on the ClickCount-th tap and then gives exactly 112/80.
+        if (mTapCount >= ClickCount)
         {
             // Random.Range with ints excludes the maximum, so the values are 100–119 and 70–89.
             var target1 = mTapCount == ClickCount ? 112 : Random.Range(100, 120);

@@ -22,13 +22,14 @@ public class InjectorTool : MonoBehaviour
 
         yield return new WaitForSeconds(0.5f);
 
-        // Clicks are wired only after half a second. Every click starts another Extract, and no
-        // later click is blocked.
+        // Clicks are wired only after half a second; the first click starts Extract and turns the
+        // area off.
         mClickArea.onClick.AddListener(ClickArea);
     }
 
     void ClickArea()
     {
+        mClickArea.enabled = false;
         StartCoroutine(Extract());
     }
 

@@ -187,6 +187,7 @@ public class OpenCloseChestSurgeryController : BaseSurgeryController
         AnestheticClickTool.gameObject.SetActive(true);
         AnestheticClickTool.onClick.AddListener(() =>
         {
+            AnestheticClickTool.enabled = false;
             StartCoroutine(OnInjectProcess());
         });
     }

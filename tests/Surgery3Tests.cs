@@ -17,8 +17,10 @@ public class Surgery3Tests
         Surgery2Tests.PlayOpenChest();
         Play.Do("drag CystScalpelTool onto Cyst", "wait 1.5");
         Assert.Equal("cut1", Sprite("CystWound"));
-        Play.Do("wait 1", "drag InjectorTool onto Cyst", "wait 0.6", "tap InjectorSet", "wait 2");
+        int tongs = output.ToString().Split("[sound] UI/tongs_use").Length;
+        Play.Do("wait 1", "drag InjectorTool onto Cyst", "wait 0.6", "tap InjectorSet", "tap InjectorSet", "wait 2");
         Assert.Null(Play.Find("InjectorSet"));
+        Assert.Equal(tongs + 1, output.ToString().Split("[sound] UI/tongs_use").Length);
         Assert.Equal("cyst2", Sprite("Cyst"));
         Assert.Equal("cut2", Sprite("CystWound"));
         Play.Do("wait 1");
