@@ -380,11 +380,16 @@ public class MapUIController : UIController
         DialogPanel.gameObject.SetActive(false);
         moveTarget.transform.SetLocalPosX(posX[mCurrentRoom]);
         mCurrentRoot = null;
-        Destroy(mCurrentAnim.gameObject);
+        // The armature is spawned one second into the story, so a quit before then has none.
+        if (mCurrentAnim)
+        {
+            Destroy(mCurrentAnim.gameObject);
+        }
         yield return Mask.DOFade(0, 0.5f).WaitForCompletion();
         m_clickEnable = true;
         // Restarts the pulse on the card that was tapped, since the player returns to the same
-        // room.
+        // room; the pulse still running from before is killed first.
+        cards[mCurrentRoom].transform.DOKill();
         cards[mCurrentRoom].transform.DOScale(1.1f, 1.0f).SetLoops(-1, LoopType.Yoyo).SetEase(Ease.Linear);
 
 

@@ -83,4 +83,14 @@ public class MapTests
         Play.Do("tap btn_quit", "wait 1", "tap btn_yes", "wait 2");
         Assert.Equal(Scenes.Home, SceneManager.GetActiveScene().name);
     }
+
+    [Fact]
+    public void QuitBeforeTheStoryShowsReturnsToTheRooms()
+    {
+        Play.Start(Scenes.Map);
+        Play.Do("wait 4", "tap card1", "wait 0.3", "tap btn_quit", "wait 1", "tap btn_yes", "wait 2");
+        Assert.Equal(0, Play.Find("Mask").GetComponent<Image>().color.a);
+        Play.Do("tap card1", "wait 2.5");
+        Assert.True(Play.Find("DialogPanel").activeSelf);
+    }
 }
