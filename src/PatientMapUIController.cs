@@ -188,7 +188,7 @@ public class PatientMapUIController : UIController
 		}
 		else
 		{
-			BtnMode.sprite = SpriteManager.GetSprite("btn+hmod");
+			BtnMode.sprite = SpriteManager.GetSprite("btn_hmode");
 		}
 		
 		int levelAvailable = Singleton<GameData>.Instance.GetLevelAvailable(Singleton<GameData>.Instance.CurrentPatientIndex, isHard);

@@ -69,7 +69,7 @@ public class PatientMapTests
         Assert.EndsWith("sprite=h_level1", Show("level1"));
         Assert.Contains("sprite=h_level2_u", Show("level2"));
         Play.Do("tap btn_mode", "wait 0.2", "tap btn_mode", "wait 2");
-        Assert.Contains("sprite=btn+hmod", Show("btn_mode"));
+        Assert.Contains("sprite=btn_hmode", Show("btn_mode"));
         Assert.EndsWith("sprite=n_level5", Show("level5"));
         Assert.True(Play.Find("level5").transform.GetChild(0).gameObject.activeSelf);
         Play.Do("tap btn_mode", "wait 2");
