@@ -52,7 +52,7 @@ public class SurgerySelectInfoScript : UnityToolbag.CacheBehaviour
 				//Because they ark disabled originally，so we need to set them actived
 
 				GameObject go = transform.GetChild(0).gameObject;
-				bool active = go.activeInHierarchy;
+				bool active = go.activeSelf;
 				go.SetActive(true);
 				_okImage = go.GetComponent<ExtendImage>();
 				go.SetActive(active);

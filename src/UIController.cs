@@ -48,6 +48,7 @@ public class UIController : BaseLoad
     private bool m_isLevelDone;
     private bool m_isLevelFailed;
     private static int m_levelFinishCount = 0;
+    private Coroutine m_storyTalk;
 
     private List<BaseTool[]> m_toolsList = new List<BaseTool[]>();
 
@@ -200,7 +201,7 @@ public class UIController : BaseLoad
 
     protected void PlayStoryTalk(bool isShowNextBtn, System.Action onFinish)
     {
-        StartCoroutine(doPlayStoryTalk(isShowNextBtn, onFinish));
+        m_storyTalk = StartCoroutine(doPlayStoryTalk(isShowNextBtn, onFinish));
     }
     IEnumerator doPlayStoryTalk(bool isShowNextBtn, System.Action onFinish)
     {
@@ -248,9 +249,9 @@ public class UIController : BaseLoad
 
     void SkipStoryTalk(System.Action onFinish)
     {
-        // Stops every coroutine on this component, including a pending delayed level done, not
-        // just the story.
-        StopAllCoroutines();
+        // Stops only the story, so a pending delayed level done still runs.
+        if (m_storyTalk != null)
+            StopCoroutine(m_storyTalk);
         var talkController = TalkUIController.Create();
         talkController.SkipTalk();
         storyTalk.Clear();

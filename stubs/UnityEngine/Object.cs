@@ -423,6 +423,11 @@ namespace UnityEngine
             Coroutines.StopAll(this);
         }
 
+        public void StopCoroutine(Coroutine routine)
+        {
+            Coroutines.Stop(routine);
+        }
+
         public void Invoke(string methodName, float time)
         {
             Invokes.Add(this, methodName, time);

@@ -408,6 +408,14 @@ namespace UnityEngine
             }
         }
 
+        internal static void Stop(Coroutine c)
+        {
+            if (c != null)
+            {
+                Finish(c);
+            }
+        }
+
         internal static void Clear()
         {
             foreach (Coroutine c in s_running)
