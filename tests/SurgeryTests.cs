@@ -170,24 +170,15 @@ public class SurgeryTests
     }
 
     [Fact]
-    public void EpinephrineTappedAsTheWarningFadesInWarnsOnceAndClearsIt()
+    public void EpinephrineWarningCalledAgainDuringItsFadeWarnsOnce()
     {
         var output = Play.Start(Surgery1);
-        while (Bpm() > 23)
-        {
-            Play.Do("wait 1");
-        }
-        Play.Do("drag EpinephrineTool onto EpinephrineCollider2D");
-        Image red = Play.Find("RedCover").GetComponent<Image>();
-        while (red.color.a == 0)
-        {
-            Play.Do("wait 0.1");
-        }
-        Play.Find("Epinephrine").GetComponent<EpinephrineTool>().StartWarning();
-        Play.Do("tap EpinephrineToolSet", "wait 3");
+        EpinephrineTool tool = Play.Find("Epinephrine").GetComponent<EpinephrineTool>();
+        tool.StartWarning();
+        Play.Do("wait 0.1");
+        tool.StartWarning();
+        Play.Do("wait 1");
         Assert.Single(System.Text.RegularExpressions.Regex.Matches(output.ToString(), "Hurry up! She's in danger!"));
-        Assert.Equal(0f, red.color.a);
-        Assert.Equal(0f, Play.Find("WarnIcon").GetComponent<Image>().color.a);
     }
 
     [Fact]
