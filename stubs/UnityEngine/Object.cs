@@ -425,7 +425,7 @@ namespace UnityEngine
 
         public void StopCoroutine(Coroutine routine)
         {
-            Coroutines.Stop(routine);
+            Coroutines.Finish(routine);
         }
 
         public void Invoke(string methodName, float time)

@@ -408,14 +408,6 @@ namespace UnityEngine
             }
         }
 
-        internal static void Stop(Coroutine c)
-        {
-            if (c != null)
-            {
-                Finish(c);
-            }
-        }
-
         internal static void Clear()
         {
             foreach (Coroutine c in s_running)
@@ -425,7 +417,7 @@ namespace UnityEngine
             s_running.Clear();
         }
 
-        private static void Finish(Coroutine c)
+        internal static void Finish(Coroutine c)
         {
             c.m_done = true;
             c.m_stack.Clear();
