@@ -257,7 +257,7 @@ public class Surgery5Controller : OpenCloseChestSurgeryController
 			HeartBad.transform.localScale = Vector3.one * 100;
 			HeartBad.sortingOrder = 19;
 			HeartBad.transform.localPosition = Vector3.zero;
-			isHoldingBone = true;
+			isHoldingHeart = true;
 			BadHeartBox.GetComponent<RectTransform>().anchoredPosition +=
 				Vector2.right * 500;
 			BadHeartBox.gameObject.SetActive(true);
@@ -265,7 +265,7 @@ public class Surgery5Controller : OpenCloseChestSurgeryController
 				.SetRelative();
 			
 		}
-		else if (isHoldingBone)
+		else if (isHoldingHeart)
 		{
 			AudioManager.Instance.PlaySoundEffect("UI/tube_use");
 			HeartBad.transform.SetParent(d.transform);
@@ -278,7 +278,7 @@ public class Surgery5Controller : OpenCloseChestSurgeryController
 				});
 			// Cleared right away so another contact during the 0.2 s tween cannot reparent the
 			// heart again.
-			isHoldingBone = false;
+			isHoldingHeart = false;
 		}
 	}
 	
@@ -305,7 +305,7 @@ public class Surgery5Controller : OpenCloseChestSurgeryController
 	private List<Collider2D> mFinished;
 	private Collider2D mCurrent;
 	private Transform mOriginalParent;
-	bool isHoldingBone;
+	bool isHoldingHeart;
 	private int mIndex;
 
 	#endregion

@@ -35,20 +35,20 @@ public class TapeTool : MonoBehaviour {
 
 		// Drag distance maps to unwrap progress: 1.6 units below the start gives 1.0. Example: a
 		// roll dragged from y 2.0 to 1.2 gives 0.5.
-		float newYposition = (Roll.transform.localPosition.y - mStartY) / (-1.6f);
+		float progress = (Roll.transform.localPosition.y - mStartY) / (-1.6f);
 
-		if (newYposition <= 0) {
-			newYposition = 0;
+		if (progress <= 0) {
+			progress = 0;
 		}
 		// OnFinished fires on every frame the roll stays at or below full length, so the callback
 		// has to tolerate repeat calls or clear itself.
-		if (newYposition >= 1.0f) {
-			newYposition = 1.0f;
+		if (progress >= 1.0f) {
+			progress = 1.0f;
 			if(OnFinished != null){
 				AudioManager.Instance.StopMusicByPath ("UI/bandage_pick");
 				OnFinished ();
 			}
 		}
-		Bottom.transform.SetLocalScaleY (newYposition);
+		Bottom.transform.SetLocalScaleY (progress);
 	}
 }
