@@ -193,7 +193,7 @@ public class HomePageUIController : MonoBehaviour
         EventTriggerListener.Get(go).enabled = false;
         AudioManager.Instance.PlaySoundEffect("LvHome/femaleplaybutton", 1f, 0.1f, true);
 
-        GameObject btnEffect = (GameObject)MonoBehaviour.Instantiate(Resources.Load<GameObject>("5clickLevel"));
+        GameObject btnEffect = MonoBehaviour.Instantiate(Resources.Load<GameObject>("5clickLevel"));
         btnEffect.transform.SetParent(GameObject.Find("Level/CanvasUI").transform,false);
         btnEffect.transform.position = go.transform.position;
 

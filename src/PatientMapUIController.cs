@@ -101,7 +101,7 @@ public class PatientMapUIController : UIController
 		}
 		
 		GameObject patient = BKM1001.Resources.Load<GameObject>(Singleton<GameData>.Instance.CurrentPatientName);
-		GameObject anim = Instantiate(patient) as GameObject;
+		GameObject anim = Instantiate(patient);
 		mCurrentAnim = anim.GetComponent<Armature>();
 		anim.transform.SetParent(AnimRoot);
 		anim.transform.localScale = Vector3.one * 1.5f;
@@ -161,7 +161,7 @@ public class PatientMapUIController : UIController
 		BtnMode.rectTransform.DOAnchorPosX(-400.0f, 0.5f).SetRelative(true).OnComplete(delegate(){
 			BtnMode.rectTransform.anchoredPosition = mOriginal;
 			
-			GameObject click = GameObject.Instantiate(Resources.Load<GameObject>("5clickLevel")) as GameObject;
+			GameObject click = GameObject.Instantiate(Resources.Load<GameObject>("5clickLevel"));
 			click.transform.SetParent(GameObject.Find("TopCanvas").transform, false);
 			click.transform.position = BtnMode.transform.position;
 		});

@@ -34,11 +34,11 @@ public class ToolTips : MonoBehaviour {
     {
         //判断方向
         //获取屏幕中心位置
-        Vector3 center = (Vector3)Native2dScreenUtil.GetScreenCenter();
+        Vector3 center = Native2dScreenUtil.GetScreenCenter();
         //获取屏幕左上角位置
-        Vector3 topLeft = (Vector3)Native2dScreenUtil.GetScreenTopLeft();
+        Vector3 topLeft = Native2dScreenUtil.GetScreenTopLeft();
         //获取屏幕右下角位置
-        Vector3 bottomRight = (Vector3)Native2dScreenUtil.GetScreenBottomRight();
+        Vector3 bottomRight = Native2dScreenUtil.GetScreenBottomRight();
         // FACE_DEFAULT is only a starting value; every branch below overwrites it, so FACE_TOP and
         // FACE_BOTTOM are never chosen here.
         Direction dire = Direction.FACE_DEFAULT;

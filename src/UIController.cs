@@ -349,7 +349,7 @@ public class UIController : BaseLoad
 
     protected void showToolParticles(Vector3 pos)
     {
-        GameObject pre = (GameObject)Instantiate(Resources.Load<GameObject>("1toolstar"));
+        GameObject pre = Instantiate(Resources.Load<GameObject>("1toolstar"));
         pre.transform.SetParent(GameObject.Find("Level/CanvasUI").transform, false);
         pre.transform.position = pos;
     }
@@ -395,7 +395,7 @@ public class UIController : BaseLoad
             ToolsOnLevelDone();
             GameData.Instance.SetCurrentPatientAvailableLevel();
 
-            GameObject levelDonepre = (GameObject)Instantiate(Resources.Load<GameObject>("2levefinish"));
+            GameObject levelDonepre = Instantiate(Resources.Load<GameObject>("2levefinish"));
             levelDonepre.transform.SetParent(GameObject.Find("Level/CanvasUI").transform, false);
             levelDonepre.transform.localPosition = Vector3.zero;
 
@@ -484,7 +484,7 @@ public class UIController : BaseLoad
 
     private void Unlocked(LockIcon lockIcon)
     {
-        GameObject pre = (GameObject)Instantiate(Resources.Load<GameObject>("17unlock"));
+        GameObject pre = Instantiate(Resources.Load<GameObject>("17unlock"));
         pre.transform.SetParent(GameObject.Find("/GameLayer").transform, false);
         pre.transform.position = lockIcon.transform.position;
     }
