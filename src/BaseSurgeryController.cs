@@ -335,7 +335,7 @@ public class BaseSurgeryController : UIController
 
             BpmText.text = GameData.Instance.CurrentHeartRate + "";
             // mLeftTime is in whole seconds, so 125 shows as "02:05".
-            TimeText.text = $"{(int) (mLeftTime / 60):00}" + ":" + $"{(int) (mLeftTime % 60):00}";
+            TimeText.text = $"{mLeftTime / 60:00}" + ":" + $"{mLeftTime % 60:00}";
             
             // The failure check runs before the wait, so a rate that reaches zero fails on that
             // same tick. yield break ends the loop for good, and the popup's reload or map return
@@ -480,7 +480,7 @@ public class BaseSurgeryController : UIController
             });
             // An injection adds a flat 40 bpm, for example from 15 to 55, which also clears the
             // low-rate warning on the next tick.
-            GameData.Instance.CurrentHeartRate += 40;
+            GameData.Instance.CurrentHeartRate += GameData.INJECT_RECOVERY_HEART_BEATS;
         };
 
         base.InitLevel();

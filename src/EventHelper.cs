@@ -63,8 +63,7 @@ public class EventHelper
                 {
                     if (ti < LevelScreenNames.Length)
                     {
-                        string lsn2 = LevelScreenNames[ti];
-                        sendScreenEvent(lsn2);
+                        sendScreenEvent(LevelScreenNames[ti]);
                         break;
                     }
                 }

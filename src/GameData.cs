@@ -289,9 +289,7 @@ public class GameData : UnityToolbag.Singleton.Singleton<GameData>
         {
             if (!IsHardModeUnlocked)
                 return false;
-            var savedValue = PlayerPrefs.GetInt(GetHardModeKey(CurrentPatientIndex), 0);
-            var currentMode = savedValue > 0;
-            return currentMode;
+            return PlayerPrefs.GetInt(GetHardModeKey(CurrentPatientIndex), 0) > 0;
         }
         set
         {
@@ -304,9 +302,7 @@ public class GameData : UnityToolbag.Singleton.Singleton<GameData>
     {
         get
         {
-            var savedValue = PlayerPrefs.GetInt(GetHardModeUnlockKey(CurrentPatientIndex), 0);
-            var currentMode = savedValue > 0;
-            return currentMode;
+            return PlayerPrefs.GetInt(GetHardModeUnlockKey(CurrentPatientIndex), 0) > 0;
         }
         set
         {
@@ -334,8 +330,7 @@ public class GameData : UnityToolbag.Singleton.Singleton<GameData>
 
     public void setFirstRun(bool first)
     {
-        int persistValue = (first ? 0 : 1);
-        PlayerPrefs.SetInt(FirstRunKey, persistValue);
+        PlayerPrefs.SetInt(FirstRunKey, first ? 0 : 1);
         // Save() flushes immediately, so the flag persists even if the app is killed before a
         // normal save.
         PlayerPrefs.Save();
